@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Loads ObjectName[0] after a clear or ObjectName[1] after game over, each following a dTimeLimit
+/// pause.
+/// </summary>
+public class GameMainSceanState : MonoBehaviour {
+	
+	BombManager GameSceanStates;
+	Life LifeNum;
+    int LifeNumCount;
+    public List<string> ObjectName = new List<string>();
+    public float dTimeLimit = 3.0f;
+    float dTime;
+	// Use this for initialization
+	void Start () {
+        GameSceanStates = GameObject.Find("Bomb").GetComponent<BombManager>();
+        LifeNum = GameObject.Find("LifeBase").GetComponent<Life>();
+		LifeNumCount = LifeNum.IsLifeNum (); 
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // dTime has no reset, so a clear and a game over on the same frames share one delay.
+        if (GameSceanStates.getIsClear()) {
+            dTime += 1.0f * Time.deltaTime;
+            if (dTime > dTimeLimit) {
+                Debug.Log("Game Clear!!");
+                Application.LoadLevel(ObjectName[0]);
+            }
+        }
+		LifeNumCount = LifeNum.IsLifeNum ();
+		if (LifeNumCount <= 0)
+		{   
+            dTime += 1.0f * Time.deltaTime;
+            if (dTime > dTimeLimit) {
+                Debug.Log("Game Over");
+                Application.LoadLevel(ObjectName[1]);
+            }
+        }
+    }
+	void SceanHandle(bool GameSceanState,float LifeNum)
+	{
+		Debug.Log("SceanHandle Method Test");
+	}
+	
+}

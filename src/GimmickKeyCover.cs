@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class GimmickKeyCover : BaseGimmickCover
+{
+
+	private UIManager uiManager;
+	private BombManager bombManage;
+	private Ordar orderScript;
+
+	override public void Start ()
+	{
+		base.Start ();
+		// Overrides the distance set in the base Start, so it must come after that call.
+		actuationDistance = 0.3f;
+
+		GameObject canvas = GameObject.Find ("Canvas");
+		uiManager = canvas.GetComponent<UIManager> ();
+		GameObject bomb = GameObject.Find ("Bomb");
+		bombManage = bomb.GetComponent<BombManager> ();
+		GameObject order = GameObject.Find ("Order");
+		orderScript = order.GetComponent<Ordar> ();
+	}
+	
+	virtual public void Update ()
+	{
+		base.Update ();
+	}
+
+	override public void startActuation ()
+	{
+		// Set the direction before the base call so the cover moves right.
+		moveVector = Vector3.right;
+		base.startActuation ();
+	}
+	override public void resetGimmick ()
+	{
+		base.resetGimmick ();
+	}
+
+	public void OnMouseDown ()
+	{
+		// Clicks count only while the order panel is hidden, it is not the commentator's turn, and
+		// the bomb has not gone off.
+		if (!orderScript.IsOrdarRender () &&
+		    uiManager.GetTurn () != Turn.Commentator &&
+		    !bombManage.getIsBurn ()) {
+			startActuation ();
+		}
+	}
+}

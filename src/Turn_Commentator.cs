@@ -1,0 +1,13 @@
+public enum UIState
+{
+	Action,
+	UpdateOnly,
+	RenderOnly,
+	Sleep,
+}
+
+public enum Turn
+{
+	Commentator,
+	Player,
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class for the HUD pieces; State has only NONE.
+/// </summary>
+public class UI : MonoBehaviour {
+
+    public UIState State;
+
+    // Use this for initialization
+    protected void BaseStart()
+    {
+    }
+
+    // Update is called once per frame
+    protected void BaseUpdate()
+    {
+        
+    }
+}
