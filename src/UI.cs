@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base class for the HUD pieces; State has only NONE.
+/// Base class for the HUD pieces; State is one of the UIState values.
 /// </summary>
 public class UI : MonoBehaviour {
 

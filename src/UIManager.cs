@@ -1,18 +1,5 @@
 using UnityEngine;
 
-public enum UIState
-{
-    NONE,
-};
-
-public enum Turn
-{
-    Commentator,
-    Player,
-};
-
-
-
 public class UIManager : MonoBehaviour {
 
 	public GameObject PhaseNumber;
