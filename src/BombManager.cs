@@ -148,9 +148,8 @@ public class BombManager : MonoBehaviour {
 	public void GetFrameCount()
 	{
 		float time;
-        BombTimer script = new BombTimer();
 
-        time = script.GetTimer();
+        time = TimerScript.GetTimer();
 		PlayerPrefs.SetFloat("SetFrame",time);
 	}
 

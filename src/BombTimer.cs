@@ -85,12 +85,12 @@ public class BombTimer : UI {
     }
 
     /// <summary>
-    /// Treats one minute as 3600 units, unlike the seconds used by the countdown.
+    /// Sets the time left in minutes and seconds.
     /// </summary>
     public void SetTimer(int minute, int second)
     {
-        frame = minute * 60 * 60;
-        frame += second * 60;
+        frame = minute * 60;
+        frame += second;
     }
 
     public float GetTimer()

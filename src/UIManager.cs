@@ -14,6 +14,7 @@ public class UIManager : MonoBehaviour {
     public Turn Turn;
     
     void Start () {
+        Initialize();
         PhaseNumber.GetComponent<PhaseRender>().UIInstantiate(Phase);
         TurnLogo.GetComponent<TurnRender>().UIInstantiate(Turn);
         OrdarBase.GetComponent<Ordar>().CommentatorSetting();
