@@ -62,7 +62,7 @@ public static class Program {
         }
         else if (verb == "show" && name == null)
         {
-            foreach (GameObject g in Engine.Objects.Where(g => g.transform.parent == null)) Show(g.transform, "");
+            Show(null, "");
         }
         else if (name != null && target == null && (verb == "click" || verb == "press"))
         {
@@ -74,13 +74,16 @@ public static class Program {
         }
     }
 
-    static void Show(Transform t, string indent)
+    // The active objects under parent (the roots for null), each followed by its own.
+    static void Show(Transform parent, string indent)
     {
-        if (!t.gameObject.activeSelf) return;
-        string shown = string.Concat(t.GetComponents<Renderer>().Select(r => " " + (!r.enabled ? "hidden"
-            : r is SpriteRenderer ? (((SpriteRenderer)r).sprite ? ((SpriteRenderer)r).sprite.name : "no sprite")
-            : (r.material ? r.material.name : "no material"))));
-        Console.WriteLine(indent + t.gameObject.name + " " + t.position + shown);
-        foreach (Transform child in t.GetComponentsInChildren<Transform>().Where(c => c.parent == t)) Show(child, indent + "  ");
+        foreach (GameObject g in Engine.Objects.Where(g => g.transform.parent == parent && g.activeSelf))
+        {
+            string shown = string.Concat(g.GetComponents<Renderer>().Select(r => " " + (!r.enabled ? "hidden"
+                : r is SpriteRenderer ? (((SpriteRenderer)r).sprite ? ((SpriteRenderer)r).sprite.name : "no sprite")
+                : (r.material ? r.material.name : "no material"))));
+            Console.WriteLine(indent + g.name + " " + g.transform.position + shown);
+            Show(g.transform, indent + "  ");
+        }
     }
 }
