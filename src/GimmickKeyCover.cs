@@ -21,7 +21,7 @@ public class GimmickKeyCover : BaseGimmickCover
 		orderScript = order.GetComponent<Ordar> ();
 	}
 	
-	virtual public void Update ()
+	override public void Update ()
 	{
 		base.Update ();
 	}
