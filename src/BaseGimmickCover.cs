@@ -23,7 +23,7 @@ public class BaseGimmickCover : MonoBehaviour {
 		if ((transform.position - startPosition).magnitude > actuationDistance) {
 			isPave = false;
 			moveVector = Vector3.zero;
-			if (!(gameObject.rigidbody))
+			if (!gameObject.rigidbody)
 			{
 				gameObject.AddComponent(typeof(Rigidbody));
 			}
@@ -42,7 +42,7 @@ public class BaseGimmickCover : MonoBehaviour {
         transform.position = startPosition;
         isPave = true;
 
-        if ((gameObject.rigidbody))
+        if (gameObject.rigidbody)
         {
             Destroy(gameObject.rigidbody);
         }

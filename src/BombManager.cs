@@ -147,10 +147,7 @@ public class BombManager : MonoBehaviour {
 
 	public void GetFrameCount()
 	{
-		float time;
-
-        time = TimerScript.GetTimer();
-		PlayerPrefs.SetFloat("SetFrame",time);
+		PlayerPrefs.SetFloat("SetFrame",TimerScript.GetTimer());
 	}
 
 }

@@ -91,8 +91,6 @@ public class CommentetorAnswer : MonoBehaviour {
         // the field keeps the spawned sprites.
         List<GameObject> saveobj = new List<GameObject>();
 
-        List<int> saveObjsFromRightOrder = new List<int>();
-
         int count1 = 0;
 
 

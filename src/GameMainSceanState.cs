@@ -25,7 +25,7 @@ public class GameMainSceanState : MonoBehaviour {
 	void Update () {
         // dTime has no reset, so a clear and a game over on the same frames share one delay.
         if (GameSceanStates.getIsClear()) {
-            dTime += 1.0f * Time.deltaTime;
+            dTime += Time.deltaTime;
             if (dTime > dTimeLimit) {
                 Debug.Log("Game Clear!!");
                 Application.LoadLevel(ObjectName[0]);
@@ -34,7 +34,7 @@ public class GameMainSceanState : MonoBehaviour {
 		LifeNumCount = LifeNum.IsLifeNum ();
 		if (LifeNumCount <= 0)
 		{   
-            dTime += 1.0f * Time.deltaTime;
+            dTime += Time.deltaTime;
             if (dTime > dTimeLimit) {
                 Debug.Log("Game Over");
                 Application.LoadLevel(ObjectName[1]);

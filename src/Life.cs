@@ -30,8 +30,7 @@ public class Life : MonoBehaviour {
 	/// </summary>
 	void createLifeSprite(){
 		for (int i = 0; i <LifeNum; i++) {
-			GameObject obj = null;
-			obj = Instantiate(LifeObjPref, this.gameObject.transform.position + new Vector3(50.0f * i, 0.0f, 0.0f), Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate(LifeObjPref, this.gameObject.transform.position + new Vector3(50.0f * i, 0.0f, 0.0f), Quaternion.identity) as GameObject;
 			obj.transform.SetParent(this.gameObject.transform);
 			       Debug.Log(obj);
 			lifes.Add(obj);
