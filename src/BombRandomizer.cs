@@ -13,13 +13,13 @@ public class BombRandomizer : MonoBehaviour {
 
     public void Randomize()
     {
-        List<GameObject> commentator = new List<GameObject>(); 
+        List<GameObject> rightOrder = new List<GameObject>(); 
        
-        var targets2 = GetComponentsInChildren<GimmickGroup>();
+        var groups = GetComponentsInChildren<GimmickGroup>();
 
-        foreach (var item in targets2)
+        foreach (var group in groups)
         {
-            var array = item.GetComponentsInChildren<GimmickObject>();
+            var array = group.GetComponentsInChildren<GimmickObject>();
 
             System.Random r = new System.Random();
 
@@ -38,13 +38,13 @@ public class BombRandomizer : MonoBehaviour {
             }
             for (int i = 0; i < array.Length; i++)
             {
-                commentator.Add(array[i].gameObject);
+                rightOrder.Add(array[i].gameObject);
                 // Indexes restart at 0 in each group, but the combined list keeps adding, so list
                 // positions and indexes match only within the first group.
                 array[i].indexInRightOrder = i;
             }
         }
 
-        this.GetComponent<BombManager>().bomGimmick = commentator;
+        this.GetComponent<BombManager>().bomGimmick = rightOrder;
     }
 }

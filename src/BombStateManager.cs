@@ -37,7 +37,7 @@ public class BombStateManager : MonoBehaviour {
 
         if (takeNum == takeProcess[stateCount])
         {
-            changeStateColor();
+            openCodeCover();
             stateCount++;
             uiManager.NextPhase();
             // Cleared so the next phase counts from zero.
@@ -45,7 +45,7 @@ public class BombStateManager : MonoBehaviour {
         }
 	}
 
-    void changeStateColor()
+    void openCodeCover()
     {
         codeCoverScript.startActuation();
     }

@@ -87,11 +87,11 @@ public class CommentetorAnswer : MonoBehaviour {
     {
         if (ui.GetPhase() != 1) return;
 
-        // This local list shadows the field; it holds gimmicks sorted by indexInRightOrder, while
-        // the field keeps the spawned sprites.
-        List<GameObject> saveobj = new List<GameObject>();
+        // Holds the gimmicks sorted by indexInRightOrder, while the field saveobj keeps the spawned
+        // sprites.
+        List<GameObject> rightOrder = new List<GameObject>();
 
-        int count1 = 0;
+        int rank = 0;
 
 
         // Bucket sort by indexInRightOrder: pass k collects the gimmick whose index equals k. With
@@ -100,17 +100,17 @@ public class CommentetorAnswer : MonoBehaviour {
         {
             foreach (GameObject objs in FirstButtons)
             {
-                if (count1 == objs.GetComponent<GimmickObject>().indexInRightOrder)
+                if (rank == objs.GetComponent<GimmickObject>().indexInRightOrder)
                 {
-                    saveobj.Add(objs);
+                    rightOrder.Add(objs);
                 }
             }
-            count1++;
+            rank++;
         }
 
-        count1 = 0;
+        rank = 0;
 
-        foreach (GameObject Button in saveobj)
+        foreach (GameObject Button in rightOrder)
         {
             int moveX = 0;
             // The offset depends on the button's slot in the list, not its rank, so each label
@@ -122,12 +122,12 @@ public class CommentetorAnswer : MonoBehaviour {
 
             GameObject obj = Instantiate(SpriteObject, Button.transform.position + new Vector3(0.8f - moveX * 0.1f, 0.7f, -1.5f), Quaternion.Euler(90.0f, 90.0f, 0.0f)) as GameObject;
 
-            // count1 is the rank here, so SpriteNumbers needs at least as many entries as there
+            // The rank picks the number, so SpriteNumbers needs at least as many entries as there
             // are buttons.
-            obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[count1];
+            obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[rank];
             this.saveobj.Add(obj);
 
-            count1++;
+            rank++;
         }
 
 
@@ -137,10 +137,10 @@ public class CommentetorAnswer : MonoBehaviour {
     {
         if (ui.GetPhase() != 2) return;
 
-        List<GameObject> saveobj = new List<GameObject>();
+        List<GameObject> rightOrder = new List<GameObject>();
 
 
-        int count1 = 0;
+        int rank = 0;
 
 
         foreach (int i in Enumerable.Range(0, SecondLines.Count))
@@ -148,33 +148,33 @@ public class CommentetorAnswer : MonoBehaviour {
             foreach (GameObject objs in SecondLines)
             {
 
-                if (count1 == objs.GetComponent<GimmickObject>().indexInRightOrder)
+                if (rank == objs.GetComponent<GimmickObject>().indexInRightOrder)
                 {
-                    saveobj.Add(objs);
+                    rightOrder.Add(objs);
                 }
 
             }
-            count1++;
+            rank++;
         }
 
 
-        count1 = 0;
+        rank = 0;
 
-        foreach (GameObject Button in saveobj)
+        foreach (GameObject Line in rightOrder)
         {
             int moveX = 0;
-            if (Button == SecondLines[0]) moveX = 0;
-            else if (Button == SecondLines[1]) moveX = 1;
-            else if (Button == SecondLines[2]) moveX = 2;
+            if (Line == SecondLines[0]) moveX = 0;
+            else if (Line == SecondLines[1]) moveX = 1;
+            else if (Line == SecondLines[2]) moveX = 2;
 
             // Wires are spaced further apart, so the sideways step is 0.4 per slot rather than
             // 0.1.
-            GameObject obj = Instantiate(SpriteObject, Button.transform.position + new Vector3(0.4f - moveX * 0.4f, 1.5f, 1f), Quaternion.Euler(90.0f, 90.0f, 0.0f)) as GameObject;
+            GameObject obj = Instantiate(SpriteObject, Line.transform.position + new Vector3(0.4f - moveX * 0.4f, 1.5f, 1f), Quaternion.Euler(90.0f, 90.0f, 0.0f)) as GameObject;
 
-            obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[count1];
+            obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[rank];
             this.saveobj.Add(obj);
 
-            count1++;
+            rank++;
         }
     }
 
@@ -182,35 +182,35 @@ public class CommentetorAnswer : MonoBehaviour {
     {
         if (ui.GetPhase() != 3) return;
 
-        List<GameObject> saveobj = new List<GameObject>();
+        List<GameObject> rightOrder = new List<GameObject>();
 
 
-        int count1 = 0;
+        int rank = 0;
 
         foreach (int i in Enumerable.Range(0, ThirdKeys.Count))
         {
 
             foreach (GameObject objs in ThirdKeys)
             {
-                if (count1 == objs.GetComponent<GimmickObject>().indexInRightOrder)
+                if (rank == objs.GetComponent<GimmickObject>().indexInRightOrder)
                 {
-                    saveobj.Add(objs);
+                    rightOrder.Add(objs);
                 }
             }
-            count1++;
+            rank++;
         }
 
-            count1 = 0;
+            rank = 0;
 
-            foreach(GameObject Button in saveobj){
+            foreach(GameObject Key in rightOrder){
 
 				// Keys get a fixed offset straight above, with no per-slot shift.
-				GameObject obj = Instantiate(SpriteObject, Button.transform.position + new Vector3(0.0f, 1.3f, 0.0f), Quaternion.Euler(90.0f, 90.0f, 0.0f)) as GameObject;
+				GameObject obj = Instantiate(SpriteObject, Key.transform.position + new Vector3(0.0f, 1.3f, 0.0f), Quaternion.Euler(90.0f, 90.0f, 0.0f)) as GameObject;
 
-				obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[count1];
+				obj.GetComponent<SpriteRenderer>().sprite = SpriteNumbers[rank];
                 this.saveobj.Add(obj);
 
-            count1++;
+            rank++;
         }
 
     }

@@ -7,31 +7,31 @@ using System.Collections.Generic;
 /// </summary>
 public class GameMainSceanState : MonoBehaviour {
 	
-	BombManager GameSceanStates;
-	Life LifeNum;
+	BombManager bombManager;
+	Life lifescript;
     int LifeNumCount;
     public List<string> ObjectName = new List<string>();
     public float dTimeLimit = 3.0f;
     float dTime;
 	// Use this for initialization
 	void Start () {
-        GameSceanStates = GameObject.Find("Bomb").GetComponent<BombManager>();
-        LifeNum = GameObject.Find("LifeBase").GetComponent<Life>();
-		LifeNumCount = LifeNum.IsLifeNum (); 
+        bombManager = GameObject.Find("Bomb").GetComponent<BombManager>();
+        lifescript = GameObject.Find("LifeBase").GetComponent<Life>();
+		LifeNumCount = lifescript.IsLifeNum (); 
 		
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // dTime has no reset, so a clear and a game over on the same frames share one delay.
-        if (GameSceanStates.getIsClear()) {
+        if (bombManager.getIsClear()) {
             dTime += Time.deltaTime;
             if (dTime > dTimeLimit) {
                 Debug.Log("Game Clear!!");
                 Application.LoadLevel(ObjectName[0]);
             }
         }
-		LifeNumCount = LifeNum.IsLifeNum ();
+		LifeNumCount = lifescript.IsLifeNum ();
 		if (LifeNumCount <= 0)
 		{   
             dTime += Time.deltaTime;
