@@ -60,8 +60,8 @@ public class BombTimer : UI {
 
     void DrawTimer()
     {
-        // Digits of the time as tens and ones: at 125.3 s this gives minutes 0 and 2, and seconds
-        // 1 and 2 from 125 % 60 = 5 would not match, since sf uses frame / 10 % 6.
+        // Minutes and seconds as tens and ones: at 125.3 s this gives minutes 0 and 2, and seconds
+        // 0 and 5.
         float tf = frame / 60 / 10 % 6;
         float t = frame / 60 % 10;
         float sf = frame / 10 % 6;

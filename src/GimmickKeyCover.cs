@@ -10,7 +10,7 @@ public class GimmickKeyCover : BaseGimmickCover
 	override public void Start ()
 	{
 		base.Start ();
-		// Overrides the distance set in the base Start, so it must come after that call.
+		// Set after base.Start; until then actuationDistance is 0.
 		actuationDistance = 0.3f;
 
 		GameObject canvas = GameObject.Find ("Canvas");
