@@ -93,7 +93,7 @@ public class BombManager : MonoBehaviour {
             Debug.Log("不正解");
 			Debug.Log(count);
 			Debug.Log(takeNumAll);
-            burn();
+            if (!isBurn) burn();
         }
     }
 

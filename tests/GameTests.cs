@@ -222,6 +222,13 @@ public class GameTests {
         Assert.InRange(Script<BombTimer>("Timer").GetTimer(), 179.0f, 180.0f);
         Assert.Single(Named("Phase1(Clone)"));
         Assert.Equal(2, Named("LifeIcon(Clone)").Length);
+        // A wrong key ends its travel in the frame that a wrong wire is cut: one explosion.
+        Press(buttons);
+        Run("wait 1", "click Key1", "wait 1");
+        string output = Run("click " + Ordered("Key", 3)[1].name, "wait 0.32", "click " + Ordered("Wire", 3)[1].name, "wait 1");
+        Assert.Equal(1, Count(output, "Bomb plays explosion"));
+        Assert.Single(Named("Explosion(Clone)"));
+        Assert.Single(Named("LifeIcon(Clone)"));
     }
 
     [Fact]
