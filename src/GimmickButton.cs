@@ -42,5 +42,6 @@ public class GimmickButton : GimmickObject {
     {
         base.resetGimmick();
         transform.position = startPosition;
+        moveVector = Vector3.zero;
     }
 }

@@ -284,8 +284,10 @@ public class GameTests {
         GameObject[] buttons = Ordered("Button", 4);
         Run("click " + buttons[0].name, "press NextButton", "press NextButton", "press NextButton", "click", "wait 0.5");
         Assert.Equal(3.0f, buttons[0].transform.position.y);
-        Run("click " + buttons[1].name, "wait 0.5", "click " + buttons[0].name, "wait 4");
+        // buttons[2] is still sinking when buttons[1] explodes the bomb.
+        Run("click " + buttons[1].name, "click " + buttons[2].name, "wait 0.5", "click " + buttons[0].name, "wait 4");
         Assert.Equal(3.0f, buttons[0].transform.position.y);
+        Assert.Equal(3.0f, buttons[2].transform.position.y);
         Assert.Equal(2, Named("LifeIcon(Clone)").Length);
     }
 }
