@@ -14,7 +14,7 @@ public class KeySceanState : MonoBehaviour {
 	//-------- 遷移画面の名前を入れてください --------//
 	public string SceanName="Game_Clear";
 	//-------- キー名を入れる「未入力時はSpaceで処理」 --------//
-	public string ButtonName="Space";
+	public string ButtonName="space";
 
 
 
