@@ -33,6 +33,7 @@ public class GimmickButton : GimmickObject {
 
     protected override void startActuation()
     {
+        if (!isActuation) return;
         // Sinks at 0.2 units a second, so the 0.07 travel takes about 0.35 s.
         moveVector = -Vector3.up * 0.2f;
         base.startActuation();
