@@ -17,11 +17,11 @@ public class BombRandomizer : MonoBehaviour {
        
         var groups = GetComponentsInChildren<GimmickGroup>();
 
+        System.Random r = new System.Random();
+
         foreach (var group in groups)
         {
             var array = group.GetComponentsInChildren<GimmickObject>();
-
-            System.Random r = new System.Random();
 
             int count = array.Length;
             // Fisher-Yates shuffle: each step swaps slot count with a random slot from 0 to count.
