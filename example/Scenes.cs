@@ -125,6 +125,7 @@ public static class Scenes {
         bgm.AddComponent<BGM>();
         bgm.AddComponent<AudioSource>().clip = Art<AudioClip>("intro");
         bgm.GetComponent<AudioSource>().clip.samples = 44100;
+        bgm.GetComponent<AudioSource>().clip.frequency = 44100;
         bgm.AddComponent<AudioSource>().clip = Art<AudioClip>("loop");
     }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public int samples;
+        public int frequency;
     }
 
     /// <summary>
